@@ -1,0 +1,129 @@
+using UnityEngine;
+
+/// <summary>
+/// Main menu controller: gazing at the begin button fades to black and music to silence, then loads
+/// scene 2.
+/// </summary>
+public class MenuMaster : MonoBehaviour {
+	public static GameObject platform;
+	
+	private bool changing;
+	public static float buttonTime = 2;
+	public static float platformMoveSpeed = 5;
+	public static Locations startLoc;
+	public static Locations endLoc;
+	public static float changeDistance;
+	public static float changeStartTime;
+	public static Locations currentLoc;
+	public static Vector3[] locPos;
+	private lookSelector[] buttons;
+	
+	private bool gameBeginning;
+	private float t;
+	private float beginStart;
+	public static Texture fadeTex;
+	public static GameObject endPlane;
+	private float beginFadeTime = 2f;
+	private float fadeIn;
+	private bool fadingIn = true;
+	private float fadeInTime = 2f;
+	
+	// Use this for initialization
+	void Start () {
+		platform = GameObject.Find("menuPlatform");
+		buttons = new lookSelector[]{
+			GameObject.Find("main_beginButton").GetComponent<lookSelector>()
+		};
+		locPos = new Vector3[]{
+			new Vector3(	0f,	0f,	-2.9f),
+		};
+		currentLoc = Locations.main;
+		
+		fadeTex = Resources.Load("textures/blackTex") as Texture;
+		endPlane = GameObject.Find("endPlane");
+		endPlane.SetActive(false);
+	}
+	
+	
+	void OnLevelWasLoaded() {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		checkButtons();
+		if(gameBeginning){
+			t = (Time.time-beginStart)/beginFadeTime;
+		}
+	}
+	
+	void checkButtons(){
+		// Once a fade has started the button is ignored, so beginStart is set only once.
+		if(changing || gameBeginning){
+			return;
+		}
+		
+		
+		if(currentLoc == Locations.main){
+			// lookTime is capped at exactly 1 by lookSelector, so an exact comparison marks a
+			// completed gaze.
+			if(buttons[0].lookTime == 1f){
+				gameBeginning = true;
+				beginStart = Time.time;
+			}
+		}
+		
+	}
+	
+	
+	void OnGUI(){
+		if(gameBeginning){
+			Color tempColor = GUI.color;
+		
+			tempColor.a = Mathf.Clamp(t, 0f, 1f);
+
+			GUI.color = tempColor;
+			// The rectangle starts half a screen to the left and is twice as wide, reaching past
+			// both screen edges.
+			GUI.DrawTexture(new Rect(-1*Screen.width/2, 0, Screen.width*2, Screen.height), fadeTex, ScaleMode.StretchToFill, true, 0);
+			
+			// Volume falls as the fade rises; t above 1 gives a negative value, which is harmless
+			// only because the scene then changes.
+			audioMasterMenu.musicSource.volume = 1f-t;
+			
+			
+			
+			if(t>0.9f){
+				endPlane.SetActive(true);
+			}
+			
+			// Loading happens only after the screen is fully black, hiding the scene switch.
+			if(t>1.0f){
+				gameBeginning = false;
+				fadeIn = 0f;
+				Application.LoadLevel(2);
+			}
+			
+			return;
+		}else if(fadingIn){
+			Color tempColor = GUI.color;
+			
+			tempColor.a = Mathf.Clamp(fadeIn/fadeInTime, 0f,1f);
+			// Inverted so the screen starts black and clears over fadeInTime.
+			tempColor.a = 1f - tempColor.a;
+			
+			
+			GUI.color = tempColor;
+			GUI.DrawTexture(new Rect(-1*Screen.width/2, 0, Screen.width*2, Screen.height), fadeTex, ScaleMode.StretchToFill, true, 0);
+			
+			fadeIn += Time.deltaTime;
+			
+			
+			if(fadeIn/fadeInTime > 1f){
+				fadingIn = false;
+			}
+		}
+		
+		
+	}
+}
