@@ -27,7 +27,7 @@ internal class envHandler : MonoBehaviour {
 
 		// centreAll builds 8 rows: four walls at two depths. bottomLR builds 4 rows: left and
 		// right at two depths. Any other type builds nothing, and Update does nothing for it.
-		if (envType == EnvType.off) {
+		if (envType == EnvType.none) {
 		} else if (envType == EnvType.centreAll) {
 			this.envPieces = new GameObject[8][];
 			envHues = new float[8][];
@@ -49,7 +49,7 @@ internal class envHandler : MonoBehaviour {
 		
 		float currHue = 0;
 		
-		if (envType == EnvType.off) {
+		if (envType == EnvType.none) {
 		} else if (envType == EnvType.centreAll) {
 			for (int i=0; this.envPieces.Length>i; i++) {
 				// i%4 picks the left, right, floor or ceiling wall at ±9.9. Rows with i > 3 repeat
@@ -163,7 +163,7 @@ internal class envHandler : MonoBehaviour {
 	
 	// Update is called once per frame
 	private void Update () {
-		if (envType == EnvType.off) {
+		if (envType == EnvType.none) {
 			return;
 		} else if (envType == EnvType.centreAll) {
 			Vector3 currScale = new Vector3();
