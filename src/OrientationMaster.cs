@@ -16,6 +16,7 @@ public class OrientationMaster : MonoBehaviour
     void Start()
     {
         orientation = Quaternion.identity;
+        Input.gyro.enabled = true;
         moveDebug = 0f;
         rollDebug = 0f;
         yawDebug = 0f;
@@ -33,5 +34,8 @@ public class OrientationMaster : MonoBehaviour
     {
         // Correction grows steadily; yawPerSec 2 over 5 s gives -10.
         yawCorrection -= (yawPerSec * Time.deltaTime);
+        // The device's rotation less the drift, then turned so the recentred direction is yaw 0.
+        uncenteredOrientation = Quaternion.Euler(0f, yawCorrection, 0f) * Input.gyro.attitude;
+        orientation = Quaternion.Euler(0f, -centerOrientation.y, 0f) * uncenteredOrientation;
     }
 }
