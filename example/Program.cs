@@ -11,6 +11,7 @@ public static class Program
 	{
 		Levels.Register(args.Length > 0 ? args[0] : null);
 		Player.Open(0);
+		Player.Frame(1f / 60f);
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

@@ -39,4 +39,11 @@ static class Run
 	public static Vector3 Angles() { return OrientationMaster.orientation.eulerAngles; }
 
 	public static GameObject Find(string name) { return Player.Find(name); }
+
+	/// <summary>The alpha of the last full-screen texture that GUI drew in the last frame; 0 for none.</summary>
+	public static float Fade()
+	{
+		string last = Player.drawn.FindLast(d => d.StartsWith("Texture"));
+		return last == null ? 0f : float.Parse(last.Substring(last.LastIndexOf(' ') + 1), System.Globalization.CultureInfo.InvariantCulture);
+	}
 }
