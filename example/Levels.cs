@@ -56,6 +56,10 @@ public static class Levels
 		PlayerRig(platform.transform);
 		Transform buttons = Make("main_buttons").transform;
 		Button("main_beginButton", buttons, 0f, 20f);
+		Button("main_calibrateButton", buttons, -25f, 20f);
+		Button("main_recenterButton", buttons, 25f, 20f);
+		Make("calibration_textParent").transform.position = At(0f, -10f);
+		Make("calibrationMaster").AddComponent<CalibrationMasterNew>();
 		Make("endPlane");
 		Source("moveSoundSource", false);
 		Source("musicSource", true);

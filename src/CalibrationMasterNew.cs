@@ -160,13 +160,13 @@ public class CalibrationMasterNew : MonoBehaviour {
 	public static void calculateCalibration(){
 		finishYaw = OrientationMaster.orientation.eulerAngles.y;
 		// Drift is the mean yaw change over the active phase, e.g. 5 degrees over 10 s gives 0.5
-		// degrees per second; a crossing of the 0/360 boundary enters as a jump of about 360.
-		float totalChange = finishYaw - startYaw;
+		// degrees per second; the signed shortest difference keeps a crossing of 0/360 small.
+		float totalChange = Mathf.DeltaAngle(startYaw, finishYaw);
 		float averageChange = totalChange / calibrationTime;
 		yawPerSec = averageChange;
 		
 		// save this in the prefs
-		PlayerPrefs.SetFloat("orientation", averageChange);
+		PlayerPrefs.SetFloat("calibration", averageChange);
 		OrientationMaster.yawPerSec = averageChange;
 		PlayerPrefs.Save();
 	}

@@ -32,7 +32,9 @@ public class MenuMaster : MonoBehaviour {
 	void Start () {
 		platform = GameObject.Find("menuPlatform");
 		buttons = new lookSelector[]{
-			GameObject.Find("main_beginButton").GetComponent<lookSelector>()
+			GameObject.Find("main_beginButton").GetComponent<lookSelector>(),
+			GameObject.Find("main_calibrateButton").GetComponent<lookSelector>(),
+			GameObject.Find("main_recenterButton").GetComponent<lookSelector>()
 		};
 		locPos = new Vector3[]{
 			new Vector3(	0f,	0f,	-2.9f),
@@ -70,6 +72,17 @@ public class MenuMaster : MonoBehaviour {
 			if(buttons[0].lookTime == 1f){
 				gameBeginning = true;
 				beginStart = Time.time;
+			}
+			
+			// A held gaze does not restart a running countdown or measurement.
+			status calibration = CalibrationMasterNew.calibrationStatus;
+			bool timed = calibration == status.recentering_wait || calibration == status.calibration_wait ||
+				calibration == status.calibration_active;
+			if(buttons[(int)Buttons.main_calibrate].lookTime == 1f && !timed){
+				CalibrationMasterNew.changeStatus(status.calibration_wait);
+			}
+			if(buttons[(int)Buttons.main_recenter].lookTime == 1f && !timed){
+				CalibrationMasterNew.changeStatus(status.recentering_wait);
 			}
 		}
 		
