@@ -60,6 +60,8 @@ public static class Levels
 		Button("main_recenterButton", buttons, 25f, 20f);
 		Make("calibration_textParent").transform.position = At(0f, -10f);
 		Make("calibrationMaster").AddComponent<CalibrationMasterNew>();
+		Option("main_sensitivityOption", -25f, new[] { "Max tilt 45", "Max tilt 35", "Max tilt 25", "Max tilt 15", "Max tilt 5" });
+		Option("main_sceneryOption", 25f, new[] { "No bars", "5 bars", "15 bars", "25 bars", "35 bars" });
 		Make("endPlane");
 		Source("moveSoundSource", false);
 		Source("musicSource", true);
@@ -134,6 +136,20 @@ public static class Levels
 		With<Renderer>(Make("selector", button.transform));
 		button.AddComponent<lookSelector>();
 		return button;
+	}
+
+	/// <summary>An optionSelector with its left and right gaze buttons 10 degrees either side of yaw.</summary>
+	static void Option(string name, float yaw, string[] options)
+	{
+		GameObject option = Make(name);
+		option.transform.position = At(yaw, -20f);
+		Button("lookButton_left", option.transform, yaw - 10f, -20f);
+		Button("lookButton_right", option.transform, yaw + 10f, -20f);
+		Make("option_lines", option.transform).AddComponent<LineRenderer>();
+		Make("option_text", option.transform).AddComponent<TextMesh>();
+		Make("option_dotParent", option.transform);
+		Make("option_ring", option.transform);
+		option.AddComponent<optionSelector>().options = options;
 	}
 
 	static void Source(string name, bool playOnAwake)

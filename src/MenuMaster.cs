@@ -17,6 +17,8 @@ public class MenuMaster : MonoBehaviour {
 	public static Locations currentLoc;
 	public static Vector3[] locPos;
 	private lookSelector[] buttons;
+	private optionSelector sensitivityOption;
+	private optionSelector sceneryOption;
 	
 	private bool gameBeginning;
 	private float t;
@@ -36,6 +38,8 @@ public class MenuMaster : MonoBehaviour {
 			GameObject.Find("main_calibrateButton").GetComponent<lookSelector>(),
 			GameObject.Find("main_recenterButton").GetComponent<lookSelector>()
 		};
+		sensitivityOption = GameObject.Find("main_sensitivityOption").GetComponent<optionSelector>();
+		sceneryOption = GameObject.Find("main_sceneryOption").GetComponent<optionSelector>();
 		locPos = new Vector3[]{
 			new Vector3(	0f,	0f,	-2.9f),
 		};
@@ -54,6 +58,7 @@ public class MenuMaster : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		checkButtons();
+		checkOptions();
 		if(gameBeginning){
 			t = (Time.time-beginStart)/beginFadeTime;
 		}
@@ -86,6 +91,19 @@ public class MenuMaster : MonoBehaviour {
 			}
 		}
 		
+	}
+	
+	
+	// The choices are read by VariablePasser.updateWithPrefs when the next game starts.
+	void checkOptions(){
+		if(sensitivityOption.changed){
+			PlayerPrefs.SetInt("sensitivity", sensitivityOption.selectedIndex);
+			sensitivityOption.changed = false;
+		}
+		if(sceneryOption.changed){
+			PlayerPrefs.SetInt("envCount", sceneryOption.selectedIndex);
+			sceneryOption.changed = false;
+		}
 	}
 	
 	

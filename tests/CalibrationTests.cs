@@ -17,12 +17,12 @@ public class CalibrationTests
 			Run.Look(-20f + 2f * i / 60f, 0f, 0f);
 			Run.Wait(1f / 60f);
 		}
-		Assert.Equal(new[] { "Calibration complete:", "2 degrees per second" }, Player.Texts());
+		Assert.Equal(new[] { "Calibration complete:", "2 degrees per second" }, Player.Texts().GetRange(2, 2));
 		Assert.Equal(2f, PlayerPrefs.GetFloat("calibration", -1000f), 1);
 
 		Player.Open(1);
 		Run.Wait(0.1f);
-		Assert.Equal(new[] { "Calibration already set: ", "2 degrees per second" }, Player.Texts());
+		Assert.Equal(new[] { "Calibration already set: ", "2 degrees per second" }, Player.Texts().GetRange(2, 2));
 		Assert.Equal(2f, OrientationMaster.yawPerSec, 1);
 	}
 
