@@ -24,6 +24,7 @@ public class GameGUI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		fps = (int)Mathf.Round(1f/Time.deltaTime);
         if (Input.GetMouseButtonDown(0))
         {
             showGUI = !showGUI;

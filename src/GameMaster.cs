@@ -41,7 +41,7 @@ public class GameMaster : MonoBehaviour {
 		
 		initialHue = Random.Range(0f, 1f);
 		for (int i=0; i<colourParts.Length; i++) {
-			colourParts[i].startColor = HSBColor.ToColor(new HSBColor(initialHue+(partHueVariance/i), 1f, 1f, 0.5f));
+			colourParts[i].startColor = HSBColor.ToColor(new HSBColor(initialHue+(partHueVariance/(i+1)), 1f, 1f, 0.5f));
 			// Only the shared base hue is wrapped back below 1. The per-system offsets added to it
 			// are not wrapped.
 			if (initialHue > 1f) {
@@ -75,7 +75,7 @@ public class GameMaster : MonoBehaviour {
 		initialHue += partHueChange*Time.deltaTime;
 		
 		for (int i=0; i<colourParts.Length; i++) {
-			colourParts[i].startColor = HSBColor.ToColor(new HSBColor(initialHue+(partHueVariance/i), 1f, 1f, 0.5f));
+			colourParts[i].startColor = HSBColor.ToColor(new HSBColor(initialHue+(partHueVariance/(i+1)), 1f, 1f, 0.5f));
 			if (initialHue > 1f) {
 				initialHue--;
 			} else {}

@@ -18,6 +18,7 @@ public class TunnelMaster : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		tunnelPieces = new List<GameObject>();
+		nextZ = 200;
 		
 		tunnelFront = GameObject.Find("tunnelFront");
 		tunnelBack = GameObject.Find("tunnelBack");

@@ -35,6 +35,7 @@ public class fadeout : MonoBehaviour
         gameObject.renderer.material.color = new Color(0f, 0f, 0f, alphaCounter / alphaToOut);
         if (alphaCounter > alphaToOut)
         {
+            GameMaster.resetGame();
             Application.LoadLevel(1);
         }
     }
