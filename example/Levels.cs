@@ -83,11 +83,13 @@ public static class Levels
 		cube.transform.position = new Vector3(0f, 0f, 0.5f);
 		cube.AddComponent<Renderer>();
 		cube.AddComponent<fadeout>();
-		Make("environment", player.transform).AddComponent<envHandler>();
 		Make("endPlane");
 		for (int i = 0; i < 5; i++) Make("colourParts" + i).AddComponent<ParticleSystem>();
-		Make("tunnelFront");
-		Make("tunnelBack");
+		Make("tunnelFront").transform.position = new Vector3(0f, 0f, 200f);
+		GameObject tunnelBack = Make("tunnelBack");
+		tunnelBack.transform.position = new Vector3(0f, 0f, -200f);
+		// The wall bars travel with tunnelBack, which TunnelMaster moves along z alone.
+		Make("environment", tunnelBack.transform).AddComponent<envHandler>().transform.position = Vector3.zero;
 		Make("tunnelParent");
 		Make("tunnelMaster").AddComponent<TunnelMaster>();
 		Source("musicSource_intro", false);

@@ -18,6 +18,7 @@ public class GameGUI : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		Input.compass.enabled = true;
 		guiLeftPos = 0;
 		guiRightPos = Screen.width/2;
 	}

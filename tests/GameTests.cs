@@ -19,6 +19,7 @@ public class GameTests
 		Run.Look(0f, 0f, 20f);
 		Run.Wait(1f);
 		Assert.True(Run.Find("player").transform.position.x < -5f);
+		Assert.Equal(-9.9f, Run.Find("env0.0").transform.position.x, 3);
 		Run.Wait(9f);
 		Assert.True(gameMover.distTravelled > 200f);
 		Assert.Equal(new[] { 0f, 200f, 400f }, TunnelZ());
@@ -62,6 +63,10 @@ public class GameTests
 		Assert.Equal(2, Player.drawn.FindAll(d => d.StartsWith("Label \"FPS: 60\"")).Count);
 		Assert.Equal(2, Player.drawn.FindAll(d => d.StartsWith("Label \"Speed   : 13m/s\"")).Count);
 		Assert.Contains(Player.drawn, d => d.StartsWith("Label \"Distance: "));
+		string compass = Player.drawn.Find(d => d.StartsWith("Label \"Compass: "));
+		Run.Look(90f, 0f, 0f);
+		Run.Wait(0.1f);
+		Assert.NotEqual(compass, Player.drawn.Find(d => d.StartsWith("Label \"Compass: ")));
 		Player.tap = true;
 		Run.Wait(0.1f);
 		Assert.Empty(Player.drawn);

@@ -20,10 +20,14 @@ namespace UnityEngine
 		public static int height { get { return 1080; } }
 	}
 
-	/// <summary>No compass here: it reads zero.</summary>
+	/// <summary>
+	/// While on, the raw magnetic field (µT) in the device's frame: a fixed field in the scene's frame,
+	/// 20 towards +z and 40 down, turned by the inverse of the device's rotation. While off, zero.
+	/// </summary>
 	public class Compass
 	{
-		public Vector3 rawVector { get { return Vector3.zero; } }
+		public bool enabled;
+		public Vector3 rawVector { get { return enabled ? Quaternion.Inverse(Player.device) * new Vector3(0f, -40f, 20f) : Vector3.zero; } }
 	}
 
 	public class Gyroscope
