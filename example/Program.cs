@@ -16,6 +16,8 @@ public static class Program
 		while ((line = Console.ReadLine()) != null) {
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) continue;
+			// A number that does not parse makes the line unknown, so it prints the commands.
+			if ((w[0] == "look" || w[0] == "wait") && !Array.TrueForAll(w[1..], n => float.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out _))) w[0] = "";
 			switch (w[0]) {
 			case "look":
 				Player.device = Quaternion.Euler(Number(w, 2), Number(w, 1), Number(w, 3));
