@@ -59,6 +59,10 @@ public class MenuMaster : MonoBehaviour {
 	void Update () {
 		checkButtons();
 		checkOptions();
+		// Advanced here and not in OnGUI, which can run several times a frame.
+		if(fadingIn){
+			fadeIn += Time.deltaTime;
+		}
 		if(gameBeginning){
 			t = (Time.time-beginStart)/beginFadeTime;
 		}
@@ -146,8 +150,6 @@ public class MenuMaster : MonoBehaviour {
 			
 			GUI.color = tempColor;
 			GUI.DrawTexture(new Rect(-1*Screen.width/2, 0, Screen.width*2, Screen.height), fadeTex, ScaleMode.StretchToFill, true, 0);
-			
-			fadeIn += Time.deltaTime;
 			
 			
 			if(fadeIn/fadeInTime > 1f){

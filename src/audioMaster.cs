@@ -67,7 +67,8 @@ public class audioMaster : MonoBehaviour {
 			} else {}
 		} else {}
 		
-		if (Time.timeSinceLevelLoad > musicSource_intro.clip.length) {
+		// The intro starts 5 s after the level loads, so it ends 5 s after its length.
+		if (Time.timeSinceLevelLoad > musicSource_intro.clip.length + 5f) {
 			playingIntro = false;
 		} else {}
 	}

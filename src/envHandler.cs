@@ -88,6 +88,7 @@ internal class envHandler : MonoBehaviour {
 				}
 				
 				tempEnvPieces.Clear();
+				tempEnvHues.Clear();
 				for (int k=0; k<this.envCount; k++) {
 					// Pieces alternate around zPos. With cubeW 5, k=0 is at 0, k=1 at -5, k=2 at
 					// +5 and k=3 at -10. So pieces j-1 and j form a symmetric pair, which Update
@@ -139,6 +140,7 @@ internal class envHandler : MonoBehaviour {
 				}
 				
 				tempEnvPieces.Clear();
+				tempEnvHues.Clear();
 				for (int k=0; k<this.envCount; k++) {
 					if (k == 0)
 						currPos.z = zPos+0f;
@@ -192,6 +194,12 @@ internal class envHandler : MonoBehaviour {
 							envHues[i][j]--; ;
 						} else {}
 						envPieces[i][j  ].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][j  ]);
+						
+						envHues[i][j-1] += Time.deltaTime*hueShiftRate;
+						if (envHues[i][j-1] > 1f) {
+							envHues[i][j-1]--;
+						} else {}
+						envPieces[i][j-1].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][j-1]);
 					}
 				}
 			}
@@ -253,16 +261,16 @@ internal class envHandler : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Picks one 16-unit cell of a 32×32 grid on a 512 texture. For example, hue 0.5 gives row 16,
-    /// col 16, with the bottom-left at (256, 256). The four corners must match the mesh's vertex
-    /// count, or Unity rejects the assignment.
+    /// Picks one 16-pixel cell of a 32×32 grid on a 512 texture, in UVs that run 0..1. For example,
+    /// hue 0.5 gives row 16, col 0, with the bottom-left at (0, 0.5), and hue 0.51 gives col 10. The
+    /// four corners must match the mesh's vertex count, or Unity rejects the assignment.
     /// </summary>
     private Vector2[] getUVfromHue (float hue) {
         float texSize = 512f;
         float noCols = 32f;
-        float colSize = texSize/noCols;
+        float colSize = (texSize/noCols)/texSize;
         int row = (int) (hue * noCols);
-        int col = (int) ((hue * noCols) % noCols);
+        int col = (int) ((hue * noCols * noCols) % noCols);
         Vector2 botLeft = new Vector2(col*colSize, row*colSize);
         return new Vector2[]{new Vector2(botLeft.x, botLeft.y+colSize),
             botLeft, new Vector2(botLeft.x+colSize, botLeft.y),

@@ -92,10 +92,9 @@ public class optionSelector : MonoBehaviour {
 		}
 		
 		
-		// With a single option this divides by zero; the length guard from Awake is not repeated
-		// here.
-		changeFrom = new Vector3(-1.5f + oldIndex*( 3f/(options.Length - 1f) ), 0.5f, 0f);
-		changeTo = 	 new Vector3(-1.5f + newIndex*( 3f/(options.Length - 1f) ), 0.5f, 0f);
+		// A single option sits at 0, as in Awake.
+		changeFrom = new Vector3(options.Length>1 ? -1.5f + oldIndex*( 3f/(options.Length - 1f) ) : 0f, 0.5f, 0f);
+		changeTo = 	 new Vector3(options.Length>1 ? -1.5f + newIndex*( 3f/(options.Length - 1f) ) : 0f, 0.5f, 0f);
 		changeStartTime = Time.time;
 		
 		selectedIndex = newIndex;

@@ -33,7 +33,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BarsFollowTheMusicsSpectrumAndParticleHuesAreRealColours()
+	public void BarsFollowTheMusicsSpectrumAndCycleTheirOwnHuesAndParticleHuesAreRealColours()
 	{
 		// A tone at the frequency of spectrum bin 8, which the centre rows' bars 11 and 12 show.
 		string wav = Path.Combine(Path.GetTempPath(), "tone.wav");
@@ -49,6 +49,9 @@ public class GameTests
 		Assert.True(tall > 5f);
 		Assert.True(Run.Find("env0.0").transform.localScale.y < tall / 10f);
 		Assert.True(Run.Find("env0.24").transform.localScale.y < tall / 10f);
+		// Row 1 starts at hue 0.25, 0.01 more each piece, and every piece gains 0.1 a second.
+		Assert.Equal(0.85f, Hue("env1.0"), 0.002f);
+		Assert.Equal(0.86f, Hue("env1.1"), 0.002f);
 		Color first = Run.Find("colourParts0").GetComponent<ParticleSystem>().startColor;
 		Assert.False(float.IsNaN(first.r + first.g + first.b));
 	}
@@ -101,6 +104,13 @@ public class GameTests
 		Player.Open(2);
 		Run.Wait(1f);
 		Assert.Equal(0.8f, Run.Fade(), 1);
+	}
+
+	/// <summary>The hue of a bar's texture cell: 32 rows of 32 cells in UVs 0..1.</summary>
+	static float Hue(string bar)
+	{
+		Vector2 corner = Run.Find(bar).GetComponent<MeshFilter>().mesh.uv[1];
+		return corner.y + corner.x / 32f;
 	}
 
 	static float[] TunnelZ() { return TunnelMaster.tunnelPieces.ConvertAll(p => p.transform.position.z).ToArray(); }
