@@ -185,13 +185,13 @@ internal class envHandler : MonoBehaviour {
 						} else {}
 						envPieces[i][0].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][0]);
 					} else {
-						currScale.y = Mathf.Sqrt (audioMaster.spectrum[(int) (j/2.0f) +2])*scaleFactor;
+						currScale.y = Mathf.Sqrt (audioMaster.spectrum[j/2 +2])*scaleFactor;
 						
 						envPieces[i][j].transform.localScale = envPieces[i][j-1].transform.localScale = currScale;
 						
 						envHues[i][j] += Time.deltaTime*hueShiftRate;
 						if (envHues[i][j] > 1f) {
-							envHues[i][j]--; ;
+							envHues[i][j]--;
 						} else {}
 						envPieces[i][j  ].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][j  ]);
 						
@@ -229,28 +229,28 @@ internal class envHandler : MonoBehaviour {
 						if (i == 0)
 							Debug.Log(envHues[i][0]);
 					} else {
-						currScale.y = Mathf.Sqrt (audioMaster.spectrum[(int) (j/2.0f) +2])*scaleFactor;
+						currScale.y = Mathf.Sqrt (audioMaster.spectrum[j/2 +2])*scaleFactor;
 						
 						envPieces[i][j].transform.localScale = envPieces[i][j-1].transform.localScale = currScale;
 						
 						currPos = envPieces[i][j].transform.position;
-						currPos.y = -10f + (Mathf.Sqrt(audioMaster.spectrum[(int) (j/2.0f) +2])*scaleFactor)/2;
+						currPos.y = -10f + (Mathf.Sqrt(audioMaster.spectrum[j/2 +2])*scaleFactor)/2;
 						envPieces[i][j].transform.position = currPos;
 						
 						
 						envHues[i][j] += Time.deltaTime*hueShiftRate;
 						if (envHues[i][j] > 1f) {
-							envHues[i][j]--; ;
+							envHues[i][j]--;
 						} else {}
 						envPieces[i][j  ].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][j  ]);
 						
 						currPos = envPieces[i][j-1].transform.position;
-						currPos.y = -10f + (Mathf.Sqrt(audioMaster.spectrum[(int) (j/2.0f) +2])*scaleFactor)/2;
+						currPos.y = -10f + (Mathf.Sqrt(audioMaster.spectrum[j/2 +2])*scaleFactor)/2;
 						envPieces[i][j-1].transform.position = currPos;
 						
 						envHues[i][j-1] += Time.deltaTime*hueShiftRate;
 						if (envHues[i][j-1] > 1f) {
-							envHues[i][j-1]--; ;
+							envHues[i][j-1]--;
 						} else {}
 						envPieces[i][j-1].GetComponent<MeshFilter>().mesh.uv = getUVfromHue(envHues[i][j-1]);
 					}
