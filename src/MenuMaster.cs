@@ -78,7 +78,7 @@ public class MenuMaster : MonoBehaviour {
 		if(currentLoc == Locations.main){
 			// lookTime is capped at exactly 1 by lookSelector, so an exact comparison marks a
 			// completed gaze.
-			if(buttons[0].lookTime == 1f){
+			if(buttons[(int)Buttons.main_begin].lookTime == 1f){
 				gameBeginning = true;
 				beginStart = Time.time;
 			}
