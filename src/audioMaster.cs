@@ -85,7 +85,7 @@ public class audioMaster : MonoBehaviour {
 	}
 	
 	void update32 () {
-		float coefficient = (float)spectrum.Length / (float)spectrum32.Length;
+		float coefficient = (float)spectrum.Length / spectrum32.Length;
 
 		int counter = 0;
 		for (int i=0; i<spectrum32.Length; i++) {

@@ -136,9 +136,7 @@ public class gameMover : MonoBehaviour {
 	
 	// increase forward speed
 	private void updateForwardSpeed(){
-		Vector3 temp = gameMover.forwardSpeed;
-		temp.z += forwardAcceleration*Time.deltaTime;
-		gameMover.forwardSpeed = temp;
+		forwardSpeed.z += forwardAcceleration*Time.deltaTime;
 	}
 	
 }
