@@ -64,8 +64,8 @@ public class lookSelector : MonoBehaviour {
 		float y = 1f-1f/noRows - row/noRows;
 		float x = col/noColumns;
 		
-		Vector2 mat = new Vector2(x,y);
-		selector.renderer.material.SetTextureOffset("_MainTex",mat);
+		Vector2 offset = new Vector2(x,y);
+		selector.renderer.material.SetTextureOffset("_MainTex",offset);
 		
 	}
 }
